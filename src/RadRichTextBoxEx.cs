@@ -90,7 +90,7 @@ namespace SilverlightApplication1
             }
         }
 
-        static string GetHtmlFormDocument(RadDocument document)
+        static string GetHtmlFromDocument(RadDocument document)
         {
             IDocumentFormatProvider provider = new HtmlFormatProvider();
             string result;
@@ -138,7 +138,7 @@ namespace SilverlightApplication1
             changeInitiatedFromRtb = true;
             try
             {
-                this.SetValue(HtmlProperty, GetHtmlFormDocument(this.radRichTextBox.Document));
+                this.SetValue(HtmlProperty, GetHtmlFromDocument(this.radRichTextBox.Document));
             }
             finally
             {
